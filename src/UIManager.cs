@@ -666,7 +666,7 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void CurrentLevelDetail(int currrentLevel)
     {
-        GameTime = GameData.AllSeason[0].listOfSeries[0].listOfLevels[0].LevelTime;
+        GameTime = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].LevelTime;
         Commandors = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].Commandors;
         Soldiers = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].Soldiers;
         Chiefs = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].Chiefs;
