@@ -288,6 +288,9 @@ public class GameTests
     public void BulletIsRemovedOnAnyHitOrAfterItsLifetime()
     {
         Program.Start("GamePlay");
+        Scenes.Bullet.GetComponent<KS_BulletMover>().targetTag = new[] { "Player" };
+        Run("fire Player");
+        Assert.InRange(Time.timeSinceLevelLoad, 0, 0.5f);
         Run("fire Ragdoll");
         Assert.Null(Find("Bullet(Clone)"));
         Assert.Equal("HitEffect(Clone)", Find("Ragdoll").transform.GetChild(0).name);
