@@ -22,7 +22,9 @@ namespace UnityEngine
 
         public static GameObject[] Active() { return objects.Where(o => o.activeInHierarchy).ToArray(); }
 
-        static MonoBehaviour[] Behaviours() { return Active().SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray(); }
+        internal static T[] Components<T>() { return Active().SelectMany(o => o.components).OfType<T>().ToArray(); }
+
+        static MonoBehaviour[] Behaviours() { return Components<MonoBehaviour>(); }
 
         public static void PressKey(KeyCode key) { keys.Add(key); }
 
@@ -183,7 +185,7 @@ namespace UnityEngine
             return hitInfo.collider;
         }
 
-        static BoxCollider[] Boxes() { return EngineLoop.Active().SelectMany(o => o.components).OfType<BoxCollider>().ToArray(); }
+        static BoxCollider[] Boxes() { return EngineLoop.Components<BoxCollider>(); }
 
         // Where a line from origin along dir enters and leaves the box, in multiples of dir.
         static bool Cast(Vector3 origin, Vector3 dir, Vector3 min, Vector3 max, out float enter, out float exit)
@@ -217,7 +219,7 @@ namespace UnityEngine
         // Moves each rigidbody by its velocity, then sends OnCollisionEnter once per new contact to both sides.
         internal static void Step()
         {
-            foreach (Rigidbody body in EngineLoop.Active().SelectMany(o => o.components).OfType<Rigidbody>().ToArray())
+            foreach (Rigidbody body in EngineLoop.Components<Rigidbody>())
                 body.transform.position += body.velocity * Time.fixedDeltaTime;
             BoxCollider[] boxes = Boxes();
             var touching = new HashSet<(BoxCollider, BoxCollider)>();

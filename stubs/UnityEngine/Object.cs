@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return EngineLoop.Active().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return EngineLoop.Components<T>().FirstOrDefault();
         }
 
         public static void Destroy(Object obj, float t = 0)
