@@ -65,8 +65,9 @@ public class KS_BulletMover : MonoBehaviour
 				// The bullet is removed on a matching hit even when the target has none of the
 				// damage components.
 				Destroy (this.gameObject);
+				return;
 			} 
-			else if(!col.gameObject.tag.Equals(this.tag))
+			else if(i == targetTag.Length - 1 && !col.gameObject.tag.Equals(this.tag))
 			{
 				print ("else here");
 				GameObject hitFx = (GameObject)Instantiate (hitEffect, gameObject.transform.position, Quaternion.identity);

@@ -168,10 +168,10 @@ public class SkyDiver : MonoBehaviour
 	
 	public void Dead()
 	{
+		anim.SetBool("IsDead",true);
 		defaultAnim();
 		StopAllCoroutines();
 		ref_LevelManager.EnemyDie();
-		anim.SetBool("IsDead",true);
 		Destroy (this.gameObject , 3);
 	}
 

@@ -25,7 +25,7 @@ public class TankController : MonoBehaviour {
 		if (!engine.isDestory) {
 			engine.currentPower -= dmg;
 		}
-		if (engine.currentPower < 0 && !engine.isDestory) {
+		if (engine.currentPower <= 0 && !engine.isDestory) {
 			engine.currentPower = 0;
 			engine.isDestory = true;
 			KS_GameController.Instance.ref_GamePlayController.PlayerDead ();

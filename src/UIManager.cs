@@ -487,7 +487,7 @@ public class UIManager : MonoBehaviour
                                     int mins = Mathf.FloorToInt(GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].LevelTime / 60f);
                                 int hours = Mathf.FloorToInt(mins / 60f);
                                 int secs = Mathf.FloorToInt(GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].LevelTime - (mins * 60));
-                                LEVEL_TIME.text = string.Format("{00:00}:{01:00}:{02:00}", hours, mins, secs);
+                                LEVEL_TIME.text = string.Format("{00:00}:{01:00}:{02:00}", hours, mins % 60, secs);
                                 GameTime = GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].LevelTime;
 
                                 cash = GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].CashReward;
@@ -621,14 +621,13 @@ public class UIManager : MonoBehaviour
                             int hours = Mathf.FloorToInt(mins / 60f);
                             int secs = Mathf.FloorToInt(GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].LevelTime - (mins * 60));
 
-                            gameLevels[r].levelTime.text = string.Format("{00:00}:{01:00}:{02:00}", hours, mins, secs);
+                            gameLevels[r].levelTime.text = string.Format("{00:00}:{01:00}:{02:00}", hours, mins % 60, secs);
 
                             cash = GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].CashReward;
                             gold = GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].GoldReward;
                             xp = GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].Xp;
 
-                            // Same 25% bonus as DrawUI. cash, gold and xp keep the values of the
-                            // last row written.
+                            // Same 25% bonus as DrawUI.
                             cash += Mathf.FloorToInt(cash * 0.25f);
                             gold += Mathf.FloorToInt(gold * 0.25f);
 
@@ -666,12 +665,19 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void CurrentLevelDetail(int currrentLevel)
     {
-        GameTime = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].LevelTime;
-        Commandors = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].Commandors;
-        Soldiers = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].Soldiers;
-        Chiefs = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].Chiefs;
-        Rangers = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].Rangers;
-        maintarget = GameData.AllSeason[0].listOfSeries[0].listOfLevels[currrentLevel].MainTarget;
+        int season = GameData.AllSeason.FindIndex(s => s.Name.Equals(CurrentSeason));
+        int series = GameData.AllSeason[season].listOfSeries.FindIndex(s => s.Name.Equals(CurrentSeries));
+        GameTime = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].LevelTime;
+        Commandors = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Commandors;
+        Soldiers = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Soldiers;
+        Chiefs = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Chiefs;
+        Rangers = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Rangers;
+        maintarget = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].MainTarget;
+        cash = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].CashReward;
+        gold = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].GoldReward;
+        xp = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Xp;
+        cash += Mathf.FloorToInt(cash * 0.25f);
+        gold += Mathf.FloorToInt(gold * 0.25f);
 
         SEASON.text =CurrentSeason;
         SERIES.text = CurrentSeries;

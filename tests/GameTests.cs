@@ -158,7 +158,7 @@ public class GameTests
     }
 
     [Fact]
-    public void PlayingFromTheListTakesThatLevelsTime()
+    public void PlayingFromTheListTakesThatLevelsDetails()
     {
         PlayerPrefs.SetInt("GlasgowPrimary_LevelComp", 3);
         Program.Start();
@@ -166,6 +166,13 @@ public class GameTests
         Assert.Equal("GamePlay", EngineLoop.scene);
         Assert.Equal(240, PlayerPrefs.GetFloat("GPTime"));
         Assert.Equal(4, PlayerPrefs.GetInt("GPSoldiers"));
+        Assert.Equal(250, PlayerPrefs.GetInt("CashReward"));
+
+        PlayerPrefs.SetString("GPSeries", "Daily");
+        Program.Start();
+        Run("click Level1");
+        Assert.Equal("Soldiers", PlayerPrefs.GetString("GPTarget"));
+        Assert.Equal(125, PlayerPrefs.GetInt("CashReward"));
     }
 
     [Fact]
@@ -313,6 +320,10 @@ public class GameTests
         Run("fire Tank", "fire Tank");
         Assert.True(tank.engine.isDestory);
         Assert.Equal(0, tank.engine.currentPower);
+        Assert.NotNull(Find("GameOver"));
+
+        Program.Start("GamePlay");
+        Get<TankController>().Damage(100);
         Assert.NotNull(Find("GameOver"));
     }
 
