@@ -36,7 +36,7 @@ public class KS_BulletMover : MonoBehaviour
 		{
 			if (col.gameObject.tag.Equals (targetTag [i]))
 			{
-				GameObject hitFx = (GameObject)Instantiate (hitEffect, col.gameObject.transform.position, Quaternion.identity);
+				GameObject hitFx = Instantiate (hitEffect, col.gameObject.transform.position, Quaternion.identity);
 				Destroy (hitFx, 3);
 				if (col.gameObject.GetComponent<FPSPlayer> ())
 				{
@@ -70,7 +70,7 @@ public class KS_BulletMover : MonoBehaviour
 			else if(i == targetTag.Length - 1 && !col.gameObject.tag.Equals(this.tag))
 			{
 				print ("else here");
-				GameObject hitFx = (GameObject)Instantiate (hitEffect, gameObject.transform.position, Quaternion.identity);
+				GameObject hitFx = Instantiate (hitEffect, gameObject.transform.position, Quaternion.identity);
 				hitFx.transform.parent = col.gameObject.transform;
 				Destroy (hitFx, 3);
 				print ("col.GameObject.Name :" + col.gameObject.name +  "TAG :" + col.gameObject.tag);

@@ -331,8 +331,7 @@ public class UIManager : MonoBehaviour
             // DailyMissionTime holds DateTime.ToBinary output, so FromBinary restores the saved
             // moment. The time the app was closed is subtracted from the stored remainder. For
             // example, 86400 stored and 3600 seconds away leaves 82800.
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("DailyMissionTime"));
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("DailyMissionTime")));
             Difference = currentDate.Subtract(oldDate);
             dailyMissionRemainingTime = PlayerPrefs.GetFloat("DailyMissionRemainingTime") - Convert.ToSingle(Difference.TotalSeconds);
             // This flag means the cooldown countdown is running. Update only ticks it while a
@@ -560,7 +559,7 @@ public class UIManager : MonoBehaviour
                                 if (levelNumber < PlayerPrefs.GetInt(seasonName + seriesName + "_LevelComp"))
                                 {
                                     LEVEL_STATUS.text = " ";
-                                    STATUS_BAR.fillAmount = (float)(((float)(GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].levelNo)) / ((float)(GameData.AllSeason[i].listOfSeries[j].listOfLevels.Count)));
+                                    STATUS_BAR.fillAmount = (float)GameData.AllSeason[i].listOfSeries[j].listOfLevels[r].levelNo / GameData.AllSeason[i].listOfSeries[j].listOfLevels.Count;
                                 }
                                 else
                                 {
