@@ -17,7 +17,7 @@ public class SkyDiver : MonoBehaviour
 	[HideInInspector]	public Animator	  			anim;
 	[HideInInspector]	public MapMarker   		    mapMarker;
 	[HideInInspector]	public KS_GameController 	ref_LevelManager;
-						AudioSource 	  			audioSouce;
+						AudioSource 	  			audioSource;
 	
 						public Animator		parachuteAnim;
 						public Transform	AlertPos;
@@ -41,7 +41,7 @@ public class SkyDiver : MonoBehaviour
 		sniperEnemy = this.gameObject.GetComponent<SniperEnemies>();
 		agent = this.gameObject.GetComponent<NavMeshAgent>();
 		anim = this.gameObject.GetComponent<Animator>();
-		audioSouce = this.gameObject.GetComponent<AudioSource> ();
+		audioSource = this.gameObject.GetComponent<AudioSource> ();
 		ref_LevelManager =	FindObjectOfType<KS_GameController>();
 		if (AlertPos) {
 			// The landing point also becomes the first alert point of the sniper AI.

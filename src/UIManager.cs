@@ -660,21 +660,21 @@ public class UIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// currrentLevel is a zero-based index into the level list.
+    /// levelIndex is a zero-based index into the level list.
     /// </summary>
-    public void CurrentLevelDetail(int currrentLevel)
+    public void CurrentLevelDetail(int levelIndex)
     {
         int season = GameData.AllSeason.FindIndex(s => s.Name.Equals(CurrentSeason));
         int series = GameData.AllSeason[season].listOfSeries.FindIndex(s => s.Name.Equals(CurrentSeries));
-        GameTime = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].LevelTime;
-        Commandors = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Commandors;
-        Soldiers = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Soldiers;
-        Chiefs = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Chiefs;
-        Rangers = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Rangers;
-        maintarget = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].MainTarget;
-        cash = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].CashReward;
-        gold = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].GoldReward;
-        xp = GameData.AllSeason[season].listOfSeries[series].listOfLevels[currrentLevel].Xp;
+        GameTime = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].LevelTime;
+        Commandors = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].Commandors;
+        Soldiers = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].Soldiers;
+        Chiefs = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].Chiefs;
+        Rangers = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].Rangers;
+        maintarget = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].MainTarget;
+        cash = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].CashReward;
+        gold = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].GoldReward;
+        xp = GameData.AllSeason[season].listOfSeries[series].listOfLevels[levelIndex].Xp;
         cash += Mathf.FloorToInt(cash * 0.25f);
         gold += Mathf.FloorToInt(gold * 0.25f);
 
