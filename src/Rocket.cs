@@ -12,6 +12,6 @@ public class Rocket : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Moves 150 units per second along local forward, whatever the frame rate.
-		transform.Translate(new Vector3(0, 0 ,1) * Time.deltaTime * 150.0f);
+		transform.Translate(Vector3.forward * Time.deltaTime * 150.0f);
 	}
 }

@@ -11,6 +11,7 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public Vector3 normalized { get { return magnitude > 0 ? this * (1 / magnitude) : zero; } }

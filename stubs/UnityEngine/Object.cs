@@ -154,7 +154,7 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-        public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 position
         {
