@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, then the rules they rest on, through the example's scenes.
+// One test a feature of the two scenes, then the rules they rest on, through the example's scenes.
 public class GameTests
 {
     public GameTests()
